@@ -86,12 +86,12 @@ public static class Program
     }
 
     /// <summary>A press at x 0 on the world picker's swipe area, then a drag to x dx.</summary>
-    static void Drag(float dx)
+    public static void Drag(float dx)
     {
         GameObject area = GameObject.Find("WorldsHolder") ?? throw new ArgumentException("no world picker shown");
-        UnityEngine.Input.mousePosition = new Vector3(0, 0, 0);
+        UnityEngine.Input.mousePosition = new Vector3();
         area.SendMessage("OnMouseDown");
-        UnityEngine.Input.mousePosition = new Vector3(dx, 0, 0);
+        UnityEngine.Input.mousePosition = new Vector3 { x = dx };
         area.SendMessage("OnMouseDrag");
     }
 

@@ -38,10 +38,9 @@ public static class Scenes
     static void MapScene()
     {
         GameObject canvas = Common().gameObject;
-        string[] names = { "Panel1", "Panel2", "Panel3", "Panel4", "Panel5", "Panel6", "Panel7", "Panel8", "Panel9", "MapBottom", "Story" };
-        GameObject[] panels = new GameObject[names.Length];
-        for (int i = 0; i < names.Length; ++i)
-            panels[i] = Panel(canvas, names[i]).gameObject;
+        GameObject[] panels = new GameObject[11];
+        for (int i = 0; i < panels.Length; ++i)
+            panels[i] = Panel(canvas, i == 9 ? "MapBottom" : i == 10 ? "Story" : "Panel" + (i + 1)).gameObject;
         canvas.GetComponent<MenuManager>().disabledObjects = panels;
     }
 

@@ -101,13 +101,6 @@ namespace UnityEngine
         public float x;
         public float y;
         public float z;
-
-        public Vector3(float x, float y, float z)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
     }
 
     public class WaitForSeconds

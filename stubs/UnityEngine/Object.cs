@@ -83,11 +83,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
 
-        public override string name
-        {
-            get { return gameObject.name; }
-            set { gameObject.name = value; }
-        }
+        public override string name { get { return gameObject.name; } }
 
         public T GetComponent<T>() where T : Component
         {
@@ -97,25 +93,12 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        readonly List<Transform> children = new List<Transform>();
-        Transform parentTransform;
-
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set
-            {
-                if (parentTransform != null)
-                    parentTransform.children.Remove(this);
-                parentTransform = value;
-                if (value != null)
-                    value.children.Add(this);
-            }
-        }
+        public Transform parent;
 
         public Transform Find(string name)
         {
-            return children.Find(child => child.name == name);
+            GameObject child = Engine.Objects.Find(o => o.transform.parent == this && o.name == name);
+            return child ? child.transform : null;
         }
     }
 
