@@ -19,8 +19,8 @@ public class WorldChange : MonoBehaviour
 	public Text WorldStars;
 
 	/// <summary>
-	/// Per-direction locks, released only when that direction's slide coroutine ends, so repeated
-	/// taps or swipes cannot start overlapping slides.
+	/// Per-direction locks, released only when that direction's slide coroutine ends. A move either
+	/// way waits for both, so repeated taps or swipes cannot start overlapping slides.
 	/// </summary>
 	bool leftClickable = true;
 	bool rightClickable = true;
@@ -63,7 +63,7 @@ public class WorldChange : MonoBehaviour
 
 	public void MoveLeft () 
 	{
-		if (leftClickable) {
+		if (leftClickable && rightClickable) {
 			if (shownWorld == 2) {	// Opens W1
 				leftClickable = false;
 				leftButton.interactable = false;
@@ -86,7 +86,7 @@ public class WorldChange : MonoBehaviour
 
 	public void MoveRight () 
 	{
-		if(rightClickable)
+		if(rightClickable && leftClickable)
         {
             if (shownWorld == 1)
             { // Opens W2

@@ -256,6 +256,7 @@ public class GameTests
         WorldChange picker = OpenPicker();
         picker.MoveRight();
         picker.MoveRight();
+        picker.MoveLeft();
         Assert.Equal("East", Text("WorldNames"));
         Drag(150);
         Input.overRideNeeded = true;
