@@ -119,10 +119,10 @@ public class WorldChange : MonoBehaviour
 	IEnumerator MoveToLeft(GameObject obj1, GameObject obj2)
 	{
 		obj1.GetComponent<Animation> ().Play ("CentarLeft");
-		yield return new WaitForSeconds (obj1.GetComponent<Animation>().GetComponent<Animation>().GetClip("CentarLeft").length/2);
+		yield return new WaitForSeconds (obj1.GetComponent<Animation>().GetClip("CentarLeft").length/2);
 		obj2.SetActive (true);
 		obj2.GetComponent<Animation> ().Play ("RightCentar");
-		yield return new WaitForSeconds (obj2.GetComponent<Animation> ().GetComponent<Animation>().GetClip("RightCentar").length/2);
+		yield return new WaitForSeconds (obj2.GetComponent<Animation>().GetClip("RightCentar").length/2);
 		obj1.SetActive (false);
 		rightClickable = true;
 	}
@@ -133,10 +133,10 @@ public class WorldChange : MonoBehaviour
 	IEnumerator MoveToRight(GameObject obj1, GameObject obj2)
 	{
 		obj1.GetComponent<Animation> ().Play ("CentarRight");
-		yield return new WaitForSeconds (obj1.GetComponent<Animation> ().GetComponent<Animation>().GetClip("CentarRight").length/2);
+		yield return new WaitForSeconds (obj1.GetComponent<Animation>().GetClip("CentarRight").length/2);
 		obj2.SetActive (true);
 		obj2.GetComponent<Animation> ().Play ("LeftCentar");
-		yield return new WaitForSeconds (obj2.GetComponent<Animation> ().GetComponent<Animation>().GetClip("LeftCentar").length/2);
+		yield return new WaitForSeconds (obj2.GetComponent<Animation>().GetClip("LeftCentar").length/2);
 		obj1.SetActive (false);
 		leftClickable = true;
 	}
