@@ -24,16 +24,16 @@ public class SoundManagerScript : MonoBehaviour
     /// </summary>
     void Start()
     {
-        Click       = base.gameObject.transform.Find("Click").GetComponent<AudioSource>();
-        Error       = base.gameObject.transform.Find("Error").GetComponent<AudioSource>();
-        Find        = base.gameObject.transform.Find("Find").GetComponent<AudioSource>();
-        Hint        = base.gameObject.transform.Find("Hint").GetComponent<AudioSource>();
-        Music       = base.gameObject.transform.Find("Music").GetComponent<AudioSource>();
-        TimeUp      = base.gameObject.transform.Find("TimeUp").GetComponent<AudioSource>();
-        Win         = base.gameObject.transform.Find("Win").GetComponent<AudioSource>();
-        Star1       = base.gameObject.transform.Find("Star1").GetComponent<AudioSource>();
-        Star2       = base.gameObject.transform.Find("Star2").GetComponent<AudioSource>();
-        Star3       = base.gameObject.transform.Find("Star3").GetComponent<AudioSource>();
+        Click       = gameObject.transform.Find("Click").GetComponent<AudioSource>();
+        Error       = gameObject.transform.Find("Error").GetComponent<AudioSource>();
+        Find        = gameObject.transform.Find("Find").GetComponent<AudioSource>();
+        Hint        = gameObject.transform.Find("Hint").GetComponent<AudioSource>();
+        Music       = gameObject.transform.Find("Music").GetComponent<AudioSource>();
+        TimeUp      = gameObject.transform.Find("TimeUp").GetComponent<AudioSource>();
+        Win         = gameObject.transform.Find("Win").GetComponent<AudioSource>();
+        Star1       = gameObject.transform.Find("Star1").GetComponent<AudioSource>();
+        Star2       = gameObject.transform.Find("Star2").GetComponent<AudioSource>();
+        Star3       = gameObject.transform.Find("Star3").GetComponent<AudioSource>();
     }
 
     public static void playClickSound()
